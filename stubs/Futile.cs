@@ -40,7 +40,7 @@ public class FLabel : FNode
     }
 }
 
-public class FContainer : FNode
+public class FContainer
 {
     public readonly List<FNode> children = new List<FNode>();
 

@@ -26,10 +26,6 @@ namespace UnityEngine
 
         public float this[int index]
         {
-            get
-            {
-                return index == 0 ? r : index == 1 ? g : index == 2 ? b : a;
-            }
             set
             {
                 if (index == 0) r = value;
@@ -95,11 +91,6 @@ namespace UnityEngine
         public static Vector2 operator *(Vector2 a, float d)
         {
             return new Vector2(a.x * d, a.y * d);
-        }
-
-        public static Vector2 operator *(float d, Vector2 a)
-        {
-            return a * d;
         }
     }
 
