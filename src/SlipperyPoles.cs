@@ -90,63 +90,63 @@ namespace SlipperyPoles
             // Seconds since the previous hop, scaled by 30 and rounded, pick a chart bar. A 0.2 s
             // gap gives round(6.0) = 6, so bar 6 grows. Gaps of 0.3 s or more all land in bar 9,
             // and the first hop of a streak measures from the previous streak's last hop.
-            int x = (int)Mathf.Round((Time.time - LastHopTime) * 30);
+            int bar = (int)Mathf.Round((Time.time - LastHopTime) * 30);
             LastHopTime = Time.time;
             // The clamp keeps the index inside the 10 bars of Boxes, so long gaps never index past
             // the array.
-            x = Mathf.Min(Mathf.Max(x, 0), 9);
+            bar = Mathf.Min(Mathf.Max(bar, 0), 9);
             // Height grows by 2 while y rises by 1, so the bar's bottom stays put and it grows
             // upward.
-            Boxes[x].height += 2;
-            Boxes[x].y += 1;
+            Boxes[bar].height += 2;
+            Boxes[bar].y += 1;
         }
 
         private void PlayerOnUpdate(On.Player.orig_Update orig, Player self, bool eu)
         {
             // This is true only on the frame jump goes from up to down. Holding jump counts once.
-            var input = self.input[0].jmp && !self.input[1].jmp;
-            var flag2 = false;
-            var flag3 = false;
-            if (input)
+            var jumpPressed = self.input[0].jmp && !self.input[1].jmp;
+            var inHopPose = false;
+            var feetOnBeam = false;
+            if (jumpPressed)
             {
                 // A held TubeWorm can take the jump press for itself. Its JumpButton result
                 // decides whether the press still counts here.
                 if (self.grasps[0] != null && self.grasps[0].grabbed is TubeWorm)
                 {
-                    input = (self.grasps[0].grabbed as TubeWorm).JumpButton(self);
+                    jumpPressed = (self.grasps[0].grabbed as TubeWorm).JumpButton(self);
                 }
                 else if (self.grasps[1] != null && self.grasps[1].grabbed is TubeWorm)
                 {
-                    input = (self.grasps[1].grabbed as TubeWorm).JumpButton(self);
+                    jumpPressed = (self.grasps[1].grabbed as TubeWorm).JumpButton(self);
                 }
             }
             
             // This mirrors the pole-hop test done in orig. A hop is counted before orig runs,
             // while position and velocity are still from the last frame.
-            if (self.wantToJump <= 0 && input)
+            if (self.wantToJump <= 0 && jumpPressed)
             {
-                flag2 = self.standing && self.animation == Player.AnimationIndex.None && Mathf.Abs(self.bodyChunks[1].lastPos.y - self.bodyChunks[1].pos.y) < 20.0f && self.bodyChunks[1].vel.y < 5 && self.bodyChunks[0].pos.y > self.bodyChunks[1].pos.y + 5;
+                inHopPose = self.standing && self.animation == Player.AnimationIndex.None && Mathf.Abs(self.bodyChunks[1].lastPos.y - self.bodyChunks[1].pos.y) < 20.0f && self.bodyChunks[1].vel.y < 5 && self.bodyChunks[0].pos.y > self.bodyChunks[1].pos.y + 5;
                 if (self.isRivulet)
                 {
                     // For Rivulet the conditions are looser: a larger height change, a higher
                     // vertical speed, and more animations accepted. The standing and
                     // body-above-feet checks are also dropped.
-                    flag2 = Mathf.Abs(self.bodyChunks[1].lastPos.y - self.bodyChunks[1].pos.y) < 50 && self.bodyChunks[1].vel.y < 15 && (self.animation == Player.AnimationIndex.None || self.animation == Player.AnimationIndex.Flip || self.animation == Player.AnimationIndex.RocketJump || self.animation == Player.AnimationIndex.Roll);
+                    inHopPose = Mathf.Abs(self.bodyChunks[1].lastPos.y - self.bodyChunks[1].pos.y) < 50 && self.bodyChunks[1].vel.y < 15 && (self.animation == Player.AnimationIndex.None || self.animation == Player.AnimationIndex.Flip || self.animation == Player.AnimationIndex.RocketJump || self.animation == Player.AnimationIndex.Roll);
                 }
-                if (flag2 && self.bodyMode == Player.BodyModeIndex.Default && self.bodyChunks[1].ContactPoint.y == 0 && self.bodyChunks[0].ContactPoint.y == 0 && self.bodyChunks[1].ContactPoint.x == 0 && self.bodyChunks[0].ContactPoint.x == 0 && !self.IsTileSolid(1, -1, 0) && !self.IsTileSolid(1, 1, 0))
+                if (inHopPose && self.bodyMode == Player.BodyModeIndex.Default && self.bodyChunks[1].ContactPoint.y == 0 && self.bodyChunks[0].ContactPoint.y == 0 && self.bodyChunks[1].ContactPoint.x == 0 && self.bodyChunks[0].ContactPoint.x == 0 && !self.IsTileSolid(1, -1, 0) && !self.IsTileSolid(1, 1, 0))
                 {
-                    flag3 = self.room.GetTile(self.bodyChunks[1].pos).horizontalBeam && self.input[0].x != 0 && Mathf.Min(Mathf.Abs(self.room.MiddleOfTile(self.bodyChunks[1].pos).y - self.bodyChunks[1].pos.y), Mathf.Abs(self.room.MiddleOfTile(self.bodyChunks[1].pos).y - self.bodyChunks[1].lastPos.y)) < 7.5f;
+                    feetOnBeam = self.room.GetTile(self.bodyChunks[1].pos).horizontalBeam && self.input[0].x != 0 && Mathf.Min(Mathf.Abs(self.room.MiddleOfTile(self.bodyChunks[1].pos).y - self.bodyChunks[1].pos.y), Mathf.Abs(self.room.MiddleOfTile(self.bodyChunks[1].pos).y - self.bodyChunks[1].lastPos.y)) < 7.5f;
                     if (self.isRivulet)
                     {
                         // For Rivulet a beam 10 units below the feet also counts. The distance to
                         // the tile middle can be up to 22.5 instead of 7.5, and no horizontal
                         // input is needed.
-                        flag3 = (self.room.GetTile(self.bodyChunks[1].pos).horizontalBeam || self.room.GetTile(new Vector2(self.bodyChunks[1].pos.x, self.bodyChunks[1].pos.y - 10f)).horizontalBeam) && Mathf.Min(Mathf.Abs(self.room.MiddleOfTile(self.bodyChunks[1].pos).y - self.bodyChunks[1].pos.y), Mathf.Abs(self.room.MiddleOfTile(self.bodyChunks[1].pos).y - self.bodyChunks[1].lastPos.y)) < 22.5f;
+                        feetOnBeam = (self.room.GetTile(self.bodyChunks[1].pos).horizontalBeam || self.room.GetTile(new Vector2(self.bodyChunks[1].pos.x, self.bodyChunks[1].pos.y - 10f)).horizontalBeam) && Mathf.Min(Mathf.Abs(self.room.MiddleOfTile(self.bodyChunks[1].pos).y - self.bodyChunks[1].pos.y), Mathf.Abs(self.room.MiddleOfTile(self.bodyChunks[1].pos).y - self.bodyChunks[1].lastPos.y)) < 22.5f;
                     }
 
                     // poleSkipPenalty must be at most 1. TipHop sets it to 3 or 6, so a hop right
                     // after a tip boost counts as a miss.
-                    if (flag3 && self.input[0].y <= 0 && self.poleSkipPenalty - 1 < 1)
+                    if (feetOnBeam && self.input[0].y <= 0 && self.poleSkipPenalty - 1 < 1)
                     {
                         onPoleHop(self);
                     }
@@ -165,10 +165,10 @@ namespace SlipperyPoles
 
             // These ten indicator squares show each hop condition and the raw inputs. Black means
             // true. The order matches the x positions the sprites get in Player_ctor.
-            States[0].color = input ? Color.black : Color.white;
-            States[1].color = flag2 ? Color.black : Color.white;
+            States[0].color = jumpPressed ? Color.black : Color.white;
+            States[1].color = inHopPose ? Color.black : Color.white;
             States[2].color = (self.bodyMode == Player.BodyModeIndex.Default && self.bodyChunks[1].ContactPoint.y == 0 && self.bodyChunks[0].ContactPoint.y == 0 && self.bodyChunks[1].ContactPoint.x == 0 && self.bodyChunks[0].ContactPoint.x == 0 && !self.IsTileSolid(1, -1, 0) && !self.IsTileSolid(1, 1, 0)) ? Color.black : Color.white;
-            States[3].color = flag3 ? Color.black : Color.white;
+            States[3].color = feetOnBeam ? Color.black : Color.white;
             States[4].color = (self.input[0].y <= 0 && self.poleSkipPenalty - 1 < 1) ? Color.black : Color.white;
             States[5].color = self.input[0].x < 0 ? Color.black : Color.white;
             States[6].color = self.input[0].x > 0 ? Color.black : Color.white;
@@ -182,10 +182,10 @@ namespace SlipperyPoles
                 // Hops / 99 is integer division. It is 1 for 100 to 197 hops and 2 from 198, so
                 // the colour cycles faster on longer streaks. StartTime - Time.time is negative
                 // and grows in size over time.
-                float number = (StartTime - Time.time) * (Hops / 99);
-                Rainbow[0] = Mathf.Sin(number);
-                Rainbow[1] = Mathf.Sin(number * 2);
-                Rainbow[2] = Mathf.Sin(-number);
+                float phase = (StartTime - Time.time) * (Hops / 99);
+                Rainbow[0] = Mathf.Sin(phase);
+                Rainbow[1] = Mathf.Sin(phase * 2);
+                Rainbow[2] = Mathf.Sin(-phase);
                 infoText.color = Rainbow;
             }
             
@@ -253,7 +253,7 @@ namespace SlipperyPoles
                     }
                     // Example: a TotalTime of 3725.5 gives hr 1, min 2, s 5, ms 50, shown as
                     // 01:02:05.50.
-                    String month = "00:00:00.00";
+                    String totalTimeText = "00:00:00.00";
                     float sec = Mathf.Round(TotalTime * 100) / 100;
                     // At zero total time the preset 00:00:00.00 string is kept.
                     if (sec > 0)
@@ -262,33 +262,33 @@ namespace SlipperyPoles
                         float min = Mathf.Floor((sec / 60) - hr * 60);
                         float s = Mathf.Floor(sec - hr * 3600 - min * 60);
                         float ms = Mathf.Round((sec - hr * 3600 - min * 60 - s) * 100);
-                        month = hr.ToString("00") + ":" + min.ToString("00") + ":" + s.ToString("00") + "." + ms.ToString("00");
+                        totalTimeText = hr.ToString("00") + ":" + min.ToString("00") + ":" + s.ToString("00") + "." + ms.ToString("00");
                     }
-                    infoExtraText.text = "Best Hops: " + BestHops.ToString() + "\nTotal Hops: " + TotalHops.ToString() + "\nTotal Time: " + month;
+                    infoExtraText.text = "Best Hops: " + BestHops.ToString() + "\nTotal Hops: " + TotalHops.ToString() + "\nTotal Time: " + totalTimeText;
                 }
             }
             
-            // flag5 says this frame's pole grip should be undone, based on which option covers the
-            // current animation.
-            bool flag5 = false;
+            // undoGrip says this frame's pole grip should be undone, based on which option covers
+            // the current animation.
+            bool undoGrip = false;
             if (self.animation == Player.AnimationIndex.StandOnBeam || self.animation == Player.AnimationIndex.HangFromBeam || self.animation == Player.AnimationIndex.GetUpOnBeam)
             {
-                flag5 = Options.Horizontal.Value;
+                undoGrip = Options.Horizontal.Value;
                 // Grabbing a horizontal beam marks the streak text red even before the streak is
                 // closed.
                 infoText.color = Color.red;
             }
             else if (self.animation == Player.AnimationIndex.ClimbOnBeam || self.animation == Player.AnimationIndex.HangUnderVerticalBeam || self.animation == Player.AnimationIndex.BeamTip)
             {
-                flag5 = Options.Vertical.Value;
+                undoGrip = Options.Vertical.Value;
             }
             else if (self.animation == Player.AnimationIndex.AntlerClimb || self.animation == Player.AnimationIndex.VineGrab || self.animation == Player.AnimationIndex.ZeroGPoleGrab) //Not all these have to do with the slippery poles mechanic, but should be fine?
             {
-                flag5 = Options.Other.Value;
+                undoGrip = Options.Other.Value;
             }
 
-            // A tip hop runs every frame spent in BeamTip. It clears flag5 so the slide code below
-            // cannot remove the boost it just set.
+            // A tip hop runs every frame spent in BeamTip. It clears undoGrip so the slide code
+            // below cannot remove the boost it just set.
             if (Options.TipHop.Value && self.animation == Player.AnimationIndex.BeamTip)
             {
                 self.bodyChunks[0].vel.y = self.isRivulet ? 7f : 4.5f;
@@ -299,9 +299,9 @@ namespace SlipperyPoles
                 }
                 // This snaps both chunks so the feet sit 5 units above the middle of the tile,
                 // keeping the body shape while lifting it.
-                float num9 = self.room.MiddleOfTile(self.bodyChunks[1].pos).y + 5 - self.bodyChunks[1].pos.y;
-                self.bodyChunks[1].pos.y += num9;
-                self.bodyChunks[0].pos.y += num9;
+                float lift = self.room.MiddleOfTile(self.bodyChunks[1].pos).y + 5 - self.bodyChunks[1].pos.y;
+                self.bodyChunks[1].pos.y += lift;
+                self.bodyChunks[0].pos.y += lift;
                 self.jumpBoost = self.isRivulet ? 7 : 6;
                 self.poleSkipPenalty = self.isRivulet ? 3 : 6;
                 self.room.PlaySound(SoundID.Slugcat_From_Horizontal_Pole_Jump, self.bodyChunks[1]);
@@ -309,10 +309,10 @@ namespace SlipperyPoles
                 // the boost on the next frame.
                 self.wantToJump = 0;
                 self.canJump = 0;
-                flag5 = false;
+                undoGrip = false;
             }
             
-            if (flag5)
+            if (undoGrip)
             {
                 if (Options.OldSlide.Value)
                 {
@@ -354,53 +354,53 @@ namespace SlipperyPoles
                 
                 if (Options.Explode.Value)
                 {
-                    Color color2 = new Color(1f, 0.4f, 0.3f);
-                    Vector2 pos2 = self.bodyChunks[1].pos;
+                    Color color = new Color(1f, 0.4f, 0.3f);
+                    Vector2 pos = self.bodyChunks[1].pos;
                     // The launch velocity is set before Die, and the bomb-style effects follow.
                     self.bodyChunks[0].vel.y += 15;
                     self.bodyChunks[1].vel.y += 15;
                     self.bodyChunks[0].vel.x *= 4;
                     self.bodyChunks[1].vel.x *= 4;
-                    self.room.AddObject(new SootMark(self.room, pos2, 80f, true));
-                    self.room.AddObject(new Explosion(self.room, self, pos2, 7, 250f, 6.2f, 2f, 280f, 0.25f, null, 0.7f, 160f, 1f));
-                    self.room.AddObject(new Explosion.ExplosionLight(pos2, 280f, 1f, 7, color2));
-                    self.room.AddObject(new Explosion.ExplosionLight(pos2, 230f, 1f, 3, new Color(1f, 1f, 1f)));
-                    self.room.AddObject(new ExplosionSpikes(self.room, pos2, 14, 30f, 9f, 7f, 170f, color2));
-                    self.room.AddObject(new ShockWave(pos2, 330f, 0.045f, 5, false));
+                    self.room.AddObject(new SootMark(self.room, pos, 80f, true));
+                    self.room.AddObject(new Explosion(self.room, self, pos, 7, 250f, 6.2f, 2f, 280f, 0.25f, null, 0.7f, 160f, 1f));
+                    self.room.AddObject(new Explosion.ExplosionLight(pos, 280f, 1f, 7, color));
+                    self.room.AddObject(new Explosion.ExplosionLight(pos, 230f, 1f, 3, new Color(1f, 1f, 1f)));
+                    self.room.AddObject(new ExplosionSpikes(self.room, pos, 14, 30f, 9f, 7f, 170f, color));
+                    self.room.AddObject(new ShockWave(pos, 330f, 0.045f, 5, false));
                     for (int i = 0; i < 25; i++)
                     {
-                        Vector2 vector2 = RWCustom.Custom.RNV();
+                        Vector2 direction = RWCustom.Custom.RNV();
                         // If a spark direction points into a solid tile, it is flipped to the open
                         // side. If both sides are solid, a new random direction is picked without
                         // checking it again.
-                        if (self.room.GetTile(pos2 + vector2 * 20f).Solid)
+                        if (self.room.GetTile(pos + direction * 20f).Solid)
                         {
-                            if (!self.room.GetTile(pos2 - vector2 * 20f).Solid)
+                            if (!self.room.GetTile(pos - direction * 20f).Solid)
                             {
-                                vector2 *= -1f;
+                                direction *= -1f;
                             }
                             else
                             {
-                                vector2 = RWCustom.Custom.RNV();
+                                direction = RWCustom.Custom.RNV();
                             }
                         }
                         for (int j = 0; j < 3; j++)
                         {
-                            self.room.AddObject(new Spark(pos2 + vector2 * Mathf.Lerp(30f, 60f, UnityEngine.Random.value), vector2 * Mathf.Lerp(7f, 38f, UnityEngine.Random.value) + RWCustom.Custom.RNV() * 20f * UnityEngine.Random.value, Color.Lerp(color2, new Color(1f, 1f, 1f), UnityEngine.Random.value), null, 11, 28));
+                            self.room.AddObject(new Spark(pos + direction * Mathf.Lerp(30f, 60f, UnityEngine.Random.value), direction * Mathf.Lerp(7f, 38f, UnityEngine.Random.value) + RWCustom.Custom.RNV() * 20f * UnityEngine.Random.value, Color.Lerp(color, new Color(1f, 1f, 1f), UnityEngine.Random.value), null, 11, 28));
                         }
-                        self.room.AddObject(new Explosion.FlashingSmoke(pos2 + vector2 * 40f * UnityEngine.Random.value, vector2 * Mathf.Lerp(4f, 20f, Mathf.Pow(UnityEngine.Random.value, 2f)), 1f + 0.05f * UnityEngine.Random.value, new Color(1f, 1f, 1f), color2, UnityEngine.Random.Range(3, 11)));
+                        self.room.AddObject(new Explosion.FlashingSmoke(pos + direction * 40f * UnityEngine.Random.value, direction * Mathf.Lerp(4f, 20f, Mathf.Pow(UnityEngine.Random.value, 2f)), 1f + 0.05f * UnityEngine.Random.value, new Color(1f, 1f, 1f), color, UnityEngine.Random.Range(3, 11)));
                     }
                     for (int l = 0; l < 6; l++)
                     {
-                        self.room.AddObject(new ScavengerBomb.BombFragment(pos2, RWCustom.Custom.DegToVec((((float)l + UnityEngine.Random.value) / 6f) * 360f) * Mathf.Lerp(18f, 38f, UnityEngine.Random.value)));
+                        self.room.AddObject(new ScavengerBomb.BombFragment(pos, RWCustom.Custom.DegToVec((((float)l + UnityEngine.Random.value) / 6f) * 360f) * Mathf.Lerp(18f, 38f, UnityEngine.Random.value)));
                     }
-                    self.room.ScreenMovement(pos2, default(Vector2), 1.3f);
+                    self.room.ScreenMovement(pos, default(Vector2), 1.3f);
                     // Anything stuck to the player is released before death.
                     for (int k = 0; k < self.abstractPhysicalObject.stuckObjects.Count; k++)
                     {
                         self.abstractPhysicalObject.stuckObjects[k].Deactivate();
                     }
-                    self.room.PlaySound(SoundID.Bomb_Explode, pos2, self.abstractPhysicalObject);
+                    self.room.PlaySound(SoundID.Bomb_Explode, pos, self.abstractPhysicalObject);
                     self.Die();
                 }
             }
