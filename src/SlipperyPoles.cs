@@ -240,12 +240,12 @@ namespace SlipperyPoles
                         if (Options.ShowHops.Value)
                         {
                             newBestText.isVisible = true;
-                            Color color = new Color(1f, 1f, 1f);
+                            Color color = Color.white;
                             Vector2 pos = self.bodyChunks[1].pos;
                             self.room.AddObject(new SootMark(self.room, pos, 80f, true));
                             self.room.AddObject(new Explosion(self.room, self, pos, 7, 250f, 6.2f, 2f, 280f, 0.25f, null, 0.7f, 160f, 1f));
                             self.room.AddObject(new Explosion.ExplosionLight(pos, 280f, 1f, 7, color));
-                            self.room.AddObject(new Explosion.ExplosionLight(pos, 230f, 1f, 3, new Color(1f, 1f, 1f)));
+                            self.room.AddObject(new Explosion.ExplosionLight(pos, 230f, 1f, 3, Color.white));
                             self.room.AddObject(new ExplosionSpikes(self.room, pos, 14, 30f, 9f, 7f, 170f, color));
                             self.room.AddObject(new ShockWave(pos, 330f, 0.045f, 5, false));
                             self.room.PlaySound(SoundID.Bomb_Explode, pos, self.abstractPhysicalObject);
@@ -364,7 +364,7 @@ namespace SlipperyPoles
                     self.room.AddObject(new SootMark(self.room, pos, 80f, true));
                     self.room.AddObject(new Explosion(self.room, self, pos, 7, 250f, 6.2f, 2f, 280f, 0.25f, null, 0.7f, 160f, 1f));
                     self.room.AddObject(new Explosion.ExplosionLight(pos, 280f, 1f, 7, color));
-                    self.room.AddObject(new Explosion.ExplosionLight(pos, 230f, 1f, 3, new Color(1f, 1f, 1f)));
+                    self.room.AddObject(new Explosion.ExplosionLight(pos, 230f, 1f, 3, Color.white));
                     self.room.AddObject(new ExplosionSpikes(self.room, pos, 14, 30f, 9f, 7f, 170f, color));
                     self.room.AddObject(new ShockWave(pos, 330f, 0.045f, 5, false));
                     for (int i = 0; i < 25; i++)
@@ -386,13 +386,13 @@ namespace SlipperyPoles
                         }
                         for (int j = 0; j < 3; j++)
                         {
-                            self.room.AddObject(new Spark(pos + direction * Mathf.Lerp(30f, 60f, UnityEngine.Random.value), direction * Mathf.Lerp(7f, 38f, UnityEngine.Random.value) + RWCustom.Custom.RNV() * 20f * UnityEngine.Random.value, Color.Lerp(color, new Color(1f, 1f, 1f), UnityEngine.Random.value), null, 11, 28));
+                            self.room.AddObject(new Spark(pos + direction * Mathf.Lerp(30f, 60f, UnityEngine.Random.value), direction * Mathf.Lerp(7f, 38f, UnityEngine.Random.value) + RWCustom.Custom.RNV() * 20f * UnityEngine.Random.value, Color.Lerp(color, Color.white, UnityEngine.Random.value), null, 11, 28));
                         }
-                        self.room.AddObject(new Explosion.FlashingSmoke(pos + direction * 40f * UnityEngine.Random.value, direction * Mathf.Lerp(4f, 20f, Mathf.Pow(UnityEngine.Random.value, 2f)), 1f + 0.05f * UnityEngine.Random.value, new Color(1f, 1f, 1f), color, UnityEngine.Random.Range(3, 11)));
+                        self.room.AddObject(new Explosion.FlashingSmoke(pos + direction * 40f * UnityEngine.Random.value, direction * Mathf.Lerp(4f, 20f, Mathf.Pow(UnityEngine.Random.value, 2f)), 1f + 0.05f * UnityEngine.Random.value, Color.white, color, UnityEngine.Random.Range(3, 11)));
                     }
                     for (int l = 0; l < 6; l++)
                     {
-                        self.room.AddObject(new ScavengerBomb.BombFragment(pos, RWCustom.Custom.DegToVec((((float)l + UnityEngine.Random.value) / 6f) * 360f) * Mathf.Lerp(18f, 38f, UnityEngine.Random.value)));
+                        self.room.AddObject(new ScavengerBomb.BombFragment(pos, RWCustom.Custom.DegToVec(((l + UnityEngine.Random.value) / 6f) * 360f) * Mathf.Lerp(18f, 38f, UnityEngine.Random.value)));
                     }
                     self.room.ScreenMovement(pos, default(Vector2), 1.3f);
                     // Anything stuck to the player is released before death.
