@@ -11,7 +11,7 @@ namespace SlipperyPoles
     public class SlipperyPolesOptions : OptionInterface
     {
         private readonly ManualLogSource Logger;
-        private UIelement[] UIArrPlayer1;
+        private UIelement[] UIArrPlayerOptions;
 
         /// <summary>
         /// The constructor runs both in the plugin constructor and again in OnModsInit. Each run
@@ -68,7 +68,7 @@ namespace SlipperyPoles
         /// </summary>
         public override void Initialize()
         {
-            UIArrPlayer1 = new UIelement[]{
+            UIArrPlayerOptions = new UIelement[]{
                 new OpLabel(new Vector2(20f, 560f), new Vector2(460f, 30f), "Slippery Poles", bigText: true),
                 //
                 new OpCheckBox(BounceHop, new Vector2(20f, 500f)),
@@ -116,7 +116,7 @@ namespace SlipperyPoles
             
             // All the elements go onto the single tab. The order in the array does not affect
             // where they appear, since each has an absolute position.
-            this.Tabs[0].AddItems(UIArrPlayer1);
+            this.Tabs[0].AddItems(UIArrPlayerOptions);
         }
 
         public Configurable<bool> BounceHop;
